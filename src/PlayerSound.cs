@@ -9,7 +9,7 @@ public class PlayerSound : MonoBehaviour
     private void Awake(){
         instance = this;
     }
-    void update(){
+    void Update(){
         if(HealthBar.instance.GetDamage){
             getDamage.enabled = true;
             Stop();
