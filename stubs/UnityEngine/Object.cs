@@ -121,9 +121,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : Component
         {
             T found = GetComponent<T>();
-            foreach (Transform child in transform.children.TakeWhile(_ => found == null))
+            foreach (Transform child in transform.children)
             {
-                found = child.gameObject.GetComponentInChildren<T>();
+                found ??= child.gameObject.GetComponentInChildren<T>();
             }
             return found;
         }
