@@ -10,8 +10,14 @@ public class RuleTests : SceneTest
     [Fact]
     public void AddItemStacksToTheStackSizeGivesUnstackablesASlotEachAndReturnsWhatDidNotFit()
     {
-        InventorySo inventory = ScriptableObject.CreateInstance<InventorySo>();
-        typeof(InventorySo).GetProperty("Size").SetValue(inventory, 3);
+        InventorySo ThreeSlots()
+        {
+            InventorySo made = ScriptableObject.CreateInstance<InventorySo>();
+            typeof(InventorySo).GetProperty("Size").SetValue(made, 3);
+            return made;
+        }
+
+        InventorySo inventory = ThreeSlots();
         ItemSo potion = ScriptableObject.CreateInstance<ItemSo>();
         potion.IsStackable = true;
         potion.MaxStackSize = 5;
@@ -21,8 +27,7 @@ public class RuleTests : SceneTest
         Assert.Equal(2, inventory.AddItem(potion, 6));
         Assert.Equal(new[] { 5, 5, 5 }, Slots(inventory).Select(slot => slot.quantity));
 
-        inventory = ScriptableObject.CreateInstance<InventorySo>();
-        typeof(InventorySo).GetProperty("Size").SetValue(inventory, 3);
+        inventory = ThreeSlots();
         var state = new List<ItemParameter> { new ItemParameter { value = 7 } };
         Assert.Equal(1, inventory.AddItem(ScriptableObject.CreateInstance<EquippableItemSo>(), 4, state));
         Assert.All(Slots(inventory), slot => Assert.Equal((1, 7f), (slot.quantity, slot.itemState[0].value)));
