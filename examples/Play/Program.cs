@@ -46,7 +46,8 @@ public static class Program
         var touched = new List<GameObject>();
         foreach (string word in words)
         {
-            GameObject found = GameObject.Find(word);
+            GameObject found = Keys.Contains(word) ? null : GameObject.Find(word);
+            Button button = found == null ? null : found.GetComponent<Button>();
             if (Keys.Contains(word))
             {
                 held.Add(word);
@@ -55,9 +56,9 @@ public static class Program
             {
                 piece.transform.position = target.position;
             }
-            else if (found != null && found.GetComponent<Button>() != null)
+            else if (button != null)
             {
-                clicks.Add(found.GetComponent<Button>());
+                clicks.Add(button);
             }
             else if (found != null)
             {
@@ -85,10 +86,14 @@ public static class Program
     public static void Touch(GameObject other, bool first)
     {
         Collider theirs = other.GetComponent<Collider>();
+        if (theirs == null || !theirs.enabled || !other.activeInHierarchy)
+        {
+            return;
+        }
         foreach (GameObject mine in new[] { GameObject.Find("Player"), GameObject.Find("Weapon") })
         {
             Collider collider = mine == null ? null : mine.GetComponent<Collider>();
-            if (theirs == null || collider == null || !theirs.enabled || !collider.enabled || !other.activeInHierarchy)
+            if (collider == null || !collider.enabled)
             {
                 continue;
             }
