@@ -61,6 +61,7 @@ public class BossScript : MonoBehaviour
                 // Damage is applied per frame, not per swing: with attackDamage 5 and getDamge
                 // held for 10 frames, health falls by 50.
                 CurrentEnemyHealth -= WeaponControl.instance.attackDamage;
+                getDamge = WeaponControl.instance.AttackEnemy;
                 Invoke("ResumeAi", 1.5f);
 
             }
@@ -101,8 +102,9 @@ public class BossScript : MonoBehaviour
         {
             // Attack timeline from contact: at 0.5 s the player's GetDamage is raised and hitBox
             // is hidden, at 1 s GetDamage is lowered, at 2 s hitBox returns and attackPlayer
-            // clears, at 2.5 s the agent walks again. A boss being hit cannot start an attack.
-            if (!getDamge && other.GetComponent<Collider>().tag == "Player")
+            // clears, at 2.5 s the agent walks again. A boss being hit or already attacking
+            // cannot start an attack.
+            if (!getDamge && !attackPlayer && other.GetComponent<Collider>().tag == "Player")
             {
                 // Attack
                 attackPlayer = true;
@@ -114,7 +116,8 @@ public class BossScript : MonoBehaviour
                 Invoke("ResumeAi", 2.5f);
             }
 
-            // getDamge follows AttackEnemy only while a HitBox collider stays inside this trigger.
+            // A HitBox collider inside this trigger copies AttackEnemy into getDamge; Update
+            // lowers it again once AttackEnemy ends.
             if (other.GetComponent<Collider>().tag == "HitBox")
             {
                 if (WeaponControl.instance.AttackEnemy)
@@ -131,10 +134,12 @@ public class BossScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the player's damage window; delayGetDamage closes it half a second later.
+    /// Opens the player's damage window at this boss's FromDamage; delayGetDamage closes it half a
+    /// second later.
     /// </summary>
     public void delayattack()
     {
+        HealthBar.instance.Damage = FromDamage;
         HealthBar.instance.GetDamage = true;
         hitBox.SetActive(false);
     }

@@ -56,6 +56,7 @@ public class EnemyScript : MonoBehaviour
                 // Subtracted every frame the flag holds: attackDamage 2 over 30 frames removes 60
                 // health.
                 CurrentEnemyHealth -= WeaponControl.instance.attackDamage;
+                getDamge = WeaponControl.instance.AttackEnemy;
                 Invoke("ResumeAi", 1.5f);
 
             }
@@ -89,9 +90,9 @@ public class EnemyScript : MonoBehaviour
     {
         if (!enemyDeath)
         {
-            // Starts the attack chain: GetDamage turns on at 0.5 s and off at 1 s, hitBox returns
-            // at 2 s, and movement resumes at 2.5 s.
-            if (!getDamge && other.GetComponent<Collider>().tag == "Player")
+            // Starts the attack chain, unless one is running: GetDamage turns on at 0.5 s and
+            // off at 1 s, hitBox returns at 2 s, and movement resumes at 2.5 s.
+            if (!getDamge && !attackPlayer && other.GetComponent<Collider>().tag == "Player")
             {
                 // Attack
                 attackPlayer = true;
@@ -103,8 +104,8 @@ public class EnemyScript : MonoBehaviour
                 Invoke("ResumeAi", 2.5f);
             }
 
-            // Only an overlapping HitBox updates getDamge, so the flag keeps its last value after
-            // the HitBox leaves.
+            // Only an overlapping HitBox raises getDamge; Update lowers it again once AttackEnemy
+            // ends.
             if (other.GetComponent<Collider>().tag == "HitBox")
             {
                 if (WeaponControl.instance.AttackEnemy)
@@ -121,10 +122,12 @@ public class EnemyScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets GetDamage on the shared HealthBar and hides this enemy's hitBox until delayhitbox.
+    /// Sets this enemy's FromDamage and GetDamage on the shared HealthBar and hides this enemy's
+    /// hitBox until delayhitbox.
     /// </summary>
     public void delayattack()
     {
+        HealthBar.instance.Damage = FromDamage;
         HealthBar.instance.GetDamage = true;
         hitBox.SetActive(false);
     }

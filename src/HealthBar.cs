@@ -64,12 +64,14 @@ public class HealthBar : MonoBehaviour
         }
         if(Heal == true){
             CurrentHealth += ItemHeal;
+            Heal = false;
             HealEff.SetActive(true);
             Invoke("Healoff",3f);
             Invoke("HealFalse",0.25f);
         }
         if(Heal1 == true){
             CurrentHealth += ItemHeal1;
+            Heal1 = false;
             HealEff.SetActive(true);
             Invoke("Healoff",3f);
             Invoke("HealFalse",0.25f);

@@ -48,8 +48,8 @@ public class PlayerControl : MonoBehaviour
            if(isFacingRight == true){
                 Player.transform.Rotate(0,180,0);
                 isFacingRight = !isFacingRight;
+                Invoke("ResetFlip",1f);
             }
-            Invoke("ResetFlip",1f);
         }
         
         //Run
@@ -116,7 +116,7 @@ public class PlayerControl : MonoBehaviour
                         animator.Play("Walk_Injured");
                     }
                     
-                    if(!isRunning) {
+                    if(!isRunning || Backward || isInjured) {
                         verticalMove = Input.GetAxis("Vertical") * Time.deltaTime * MoveSpeed;
                     }
                     if(isRunning && !Backward && !isInjured){

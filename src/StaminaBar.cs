@@ -53,7 +53,7 @@ public class StaminaBar : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
 
         while(CurrentStamina < MaxStamina){
-            CurrentStamina += MaxStamina / 50;
+            CurrentStamina += Mathf.Max(1, MaxStamina / 50);
             Stamina.value = CurrentStamina;
             yield return regenTick;
         }

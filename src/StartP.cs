@@ -15,11 +15,11 @@ public class StartP : MonoBehaviour
         Player.SetActive(false);
         ToCam.SetActive(false);  
         uii.SetActive(false);
+        Invoke("gameStart",9.5f);
+        Invoke("UIfade",10f);
     }
     private void Update(){
         animator.Play("Start");
-        Invoke("gameStart",9.5f);
-        Invoke("UIfade",10f);
     }
     public void gameStart(){
         Player.SetActive(true);

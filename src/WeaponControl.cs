@@ -82,7 +82,7 @@ public class WeaponControl : MonoBehaviour
             {
                 if(Input.GetMouseButtonDown(1))
                 {
-                    if(axe.transform.rotation.eulerAngles.z != -112)
+                    if(axe.transform.rotation.eulerAngles.z != 248)
                     {
                         axe.transform.Rotate(0f, 0f, -112f);
                         Debug.Log("rotate");
@@ -136,6 +136,7 @@ public class WeaponControl : MonoBehaviour
                 Invoke("enemyGetdamage", 0.5f);
                 Invoke("resetGetdamage", 1f);
             }
+            isAttack = false;
         }
     }
 

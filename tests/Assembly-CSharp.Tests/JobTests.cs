@@ -64,11 +64,22 @@ public class JobTests : SceneTest
         Assert.Equal("WalkBack", animator.state);
         Step("1 leftshift s");
         Assert.Equal(180, PlayerControl.instance.transform.rotation.eulerAngles.y, 2);
+        int turns = 0;
+        for (int frame = 0; frame < 100; frame++)
+        {
+            float yaw = PlayerControl.instance.transform.rotation.eulerAngles.y;
+            Step("1 leftshift s");
+            turns += yaw == PlayerControl.instance.transform.rotation.eulerAngles.y ? 0 : 1;
+        }
+        Assert.Equal(1, turns);
         Step("1");
         Assert.Equal("Idle", animator.state);
         HealthBar.instance.CurrentHealth = 20;
         Step("1 w");
         Assert.Equal("Walk_Injured", animator.state);
+        Vector3 limped = PlayerAt;
+        Step("10 leftshift a");
+        Near(limped, PlayerAt);
         Step("1");
         Assert.Equal("Idle_Injured", animator.state);
     }
@@ -124,10 +135,9 @@ public class JobTests : SceneTest
         Assert.Equal(health.CurrentHealth, health.EaseHealth.value, 1);
         health.CurrentHealth = 50;
         health.Heal = true;
-        Step("1");
+        Step("20");
         Assert.Equal(57, health.CurrentHealth, 3);
         Assert.NotNull(Find("HealEffect"));
-        Step("20");
         Assert.False(health.Heal);
         health.CurrentHealth = 50;
         health.Heal1 = true;
@@ -191,9 +201,9 @@ public class JobTests : SceneTest
         Step("1 mouse1 mouse0");
         Assert.True(weapon.isAttack);
         int stamina = StaminaBar.instance.CurrentStamina;
-        Step("1 mouse1 mouse0 Enemy");
+        Step("5 mouse1 mouse0 Enemy");
         Assert.Equal(stamina - weapon.attackCost, StaminaBar.instance.CurrentStamina);
-        Step("25 mouse1 mouse0");
+        Step("21 mouse1 mouse0");
         Assert.False(weapon.AttackEnemy);
         Step("10 mouse1 mouse0");
         Assert.True(weapon.AttackEnemy);
@@ -218,19 +228,21 @@ public class JobTests : SceneTest
         EnemyScript enemy = EnemyScript.instance;
         Step("30 w");
         Near(PlayerAt, enemy.navmeshEnemy.destination);
-        Step("1 Enemy");
+        Step("29 Enemy");
         Assert.True(enemy.attackPlayer);
-        Step("29");
         Assert.False(HealthBar.instance.GetDamage);
-        Step("2");
+        Step("2 Enemy");
         Assert.True(HealthBar.instance.GetDamage);
-        Step("30");
+        Step("70 Enemy");
         Assert.False(HealthBar.instance.GetDamage);
         Assert.True(HealthBar.instance.CurrentHealth < 100);
         WeaponControl.instance.AttackEnemy = true;
         float before = enemy.CurrentEnemyHealth;
         Step("3 Enemy");
         Assert.Equal(before - 3 * WeaponControl.instance.attackDamage, enemy.CurrentEnemyHealth);
+        WeaponControl.instance.AttackEnemy = false;
+        Step("10");
+        Assert.Equal(before - 4 * WeaponControl.instance.attackDamage, enemy.CurrentEnemyHealth);
         enemy.CurrentEnemyHealth = 0;
         Step("1");
         Assert.True(enemy.enemyDeath);
@@ -245,6 +257,13 @@ public class JobTests : SceneTest
         Level();
         BossScript boss = BossScript.instance;
         Near(PlayerAt, boss.navmeshEnemy.destination);
+        Step("100 Boss");
+        Assert.False(HealthBar.instance.GetDamage);
+        WeaponControl.instance.AttackEnemy = true;
+        Step("1 Boss");
+        WeaponControl.instance.AttackEnemy = false;
+        Step("10");
+        Assert.Equal(2000 - 2 * WeaponControl.instance.attackDamage, boss.CurrentEnemyHealth);
         boss.CurrentEnemyHealth = 0;
         Step("1");
         Assert.True(boss.enemyDeath);
