@@ -5,9 +5,6 @@
  */
 using Inventory.UI;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UIElements;
-using static UnityEngine.EventSystems.EventTrigger;
 
 public class MouseFollower : MonoBehaviour
 {

@@ -104,17 +104,3 @@ namespace UnityEngine.AI
         }
     }
 }
-
-namespace UnityEngine.EventSystems
-{
-    public class EventTrigger : MonoBehaviour
-    {
-    }
-}
-
-namespace UnityEngine.UIElements
-{
-    public class VisualElement
-    {
-    }
-}
