@@ -33,14 +33,14 @@ public class PickupSystem : MonoBehaviour
             Item item = other.GetComponent<Item>();
             if (item != null)
             {
-                int reminder = InventoryData.AddItem(item.inventoryItem, item.Quantity);
-                if (reminder == 0)
+                int remainder = InventoryData.AddItem(item.inventoryItem, item.Quantity);
+                if (remainder == 0)
                 {
                     item.DestroyItem();
                 }
                 else
                 {
-                    item.Quantity = reminder;
+                    item.Quantity = remainder;
                     inventoryFull.SetActive(true);
 
                     Invoke("DelayInvFull", 3f);
