@@ -37,7 +37,7 @@ public class Item : MonoBehaviour
         instance = this;
     }
 
-    public System.Collections.IEnumerator AnimateItemPickup()
+    public IEnumerator AnimateItemPickup()
     {
         // WaitForSeconds for sound to play
         yield return new WaitForSeconds(0.5f);
